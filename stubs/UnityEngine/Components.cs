@@ -28,7 +28,7 @@ namespace UnityEngine {
 	/// <summary>An orthographic view: a screen point moves the ray's start, which runs along the camera's forward axis.</summary>
 	public class Camera : Behaviour {
 		public Ray ScreenPointToRay(Vector3 position) =>
-			new Ray(transform.position + transform.rotation * new Vector3(position.x, position.y, 0), transform.TransformDirection(Vector3.forward));
+			new Ray(transform.position + transform.TransformDirection(new Vector3(position.x, position.y, 0)), transform.TransformDirection(Vector3.forward));
 	}
 
 	public static class Physics {
