@@ -73,7 +73,8 @@ public class CollisionDetection : MonoBehaviour {
 				StartCoroutine("charanim");
 			}
 		}
-		if (hit.collider.tag == "fail"){
+		if (hit.collider.tag == "fail" && TimeController.isGamePaused == false){
+			TimeController.isGamePaused = true;
 			GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Failed();
 			Time.timeScale = 0;
 			controls.SetActive(false);
