@@ -21,11 +21,10 @@ public class playerscript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		Vector3 forward = transform.TransformDirection (Vector3.forward);
-		Debug.DrawRay (transform.position+new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), forward,Color.red);
-		// Offsets are added in world space and do not turn with the player, while the direction
-		// does. Only the nearest collider counts, so a closer untagged one hides a "fail" collider
-		// behind it.
-		if (Physics.Raycast (transform.position+new Vector3(frontoffSets.x,frontoffSets.y,frontoffSets.z), forward, out hit, 1F)) {
+		Debug.DrawRay (transform.position+transform.TransformDirection(frontoffSets), forward,Color.red);
+		// Offsets turn with the player, as the direction does. Only the nearest collider counts,
+		// so a closer untagged one hides a "fail" collider behind it.
+		if (Physics.Raycast (transform.position+transform.TransformDirection(frontoffSets), forward, out hit, 1F)) {
 
 			if(hit.collider.tag == "fail"){
 			
@@ -37,24 +36,24 @@ public class playerscript : MonoBehaviour {
 
 		
 		Vector3 back = transform.TransformDirection (Vector3.back);
-		Debug.DrawRay (transform.position+new Vector3(backoffSets.x,backoffSets.y,backoffSets.z), back,Color.red);
-		if (Physics.Raycast (transform.position+new Vector3(backoffSets.x,backoffSets.y,backoffSets.z), back, out backhit, 1F)) {
+		Debug.DrawRay (transform.position+transform.TransformDirection(backoffSets), back,Color.red);
+		if (Physics.Raycast (transform.position+transform.TransformDirection(backoffSets), back, out backhit, 1F)) {
 		
 			if(backhit.collider.tag == "fail"){
 				Time.timeScale = 0;
 			}
 		}
 		Vector3 left = transform.TransformDirection (Vector3.left);
-		Debug.DrawRay (transform.position+new Vector3(leftoffSets.x,leftoffSets.y,leftoffSets.z), left,Color.red);
-		if (Physics.Raycast (transform.position+new Vector3(leftoffSets.x,leftoffSets.y,leftoffSets.z), left, out lefthit, 1F)) {
+		Debug.DrawRay (transform.position+transform.TransformDirection(leftoffSets), left,Color.red);
+		if (Physics.Raycast (transform.position+transform.TransformDirection(leftoffSets), left, out lefthit, 1F)) {
 		
 			if(lefthit.collider.tag == "fail"){
 				Time.timeScale = 0;
 			}
 		}
 		Vector3 rite = transform.TransformDirection (Vector3.right);
-		Debug.DrawRay (transform.position+new Vector3(riteoffSets.x,riteoffSets.y,riteoffSets.z), rite,Color.red);
-		if (Physics.Raycast (transform.position+new Vector3(riteoffSets.x,riteoffSets.y,riteoffSets.z), rite, out ritehit, 1F)) {
+		Debug.DrawRay (transform.position+transform.TransformDirection(riteoffSets), rite,Color.red);
+		if (Physics.Raycast (transform.position+transform.TransformDirection(riteoffSets), rite, out ritehit, 1F)) {
 		
 			if(ritehit.collider.tag == "fail"){
 				Time.timeScale = 0;
