@@ -39,7 +39,7 @@ public class Detection2 : MonoBehaviour
 	int life = 150;
 	int levels;
 	 
-	 bool charbost;
+	 bool chartboost;
 	
 	public GameObject arrow1;
 	public GameObject arrow2;
@@ -67,11 +67,11 @@ public class Detection2 : MonoBehaviour
 	 public GameObject wall2;
 	 public GameObject liefs;
 	 
-	 private bool p2;
-	 private bool p3;
-	 private bool p4;
+	 private bool parking3Reached;
+	 private bool parking2Reached;
+	 private bool parking4Reached;
 	 
-	 private bool p;
+	 private bool parkingReached;
 	 
 	 public static bool pizzaboy;
 	 public GameObject gamecontrol;
@@ -94,11 +94,11 @@ public class Detection2 : MonoBehaviour
 	{
 		
 		parked11 = false;
-		p = false;
+		parkingReached = false;
 		
 		pizzaboy = false;
 		
-		charbost = false;
+		chartboost = false;
 		GameObject.FindWithTag("pause").SetActive(true);
 		levels = Application.loadedLevel;
 		
@@ -181,20 +181,20 @@ public class Detection2 : MonoBehaviour
 			}
 		
 		
-		  // Each p flag lets its parking spot act only once.
-		  if (col.collider.name == "Parking" && !p)
+		  // The Reached flags let each parking spot act only once.
+		  if (col.collider.name == "Parking" && !parkingReached)
 			{
 				
-				p = true;
+				parkingReached = true;
 				 
 				
 			}
 			
-			if (col.collider.name == "Parking3" && !p2)
+			if (col.collider.name == "Parking3" && !parking3Reached)
 			{
 				StartCoroutine("enim");
 				
-				p2 = true;
+				parking3Reached = true;
 				 
 				
 			}
@@ -202,7 +202,7 @@ public class Detection2 : MonoBehaviour
 			
 				// Parking2 hands control to the on-foot stage: truck driving scripts go off, the
 				// move control comes on, and the camera gets SetTar2.
-				if (col.collider.name == "Parking2" && !p3)
+				if (col.collider.name == "Parking2" && !parking2Reached)
 			{
 				rigidbody.isKinematic = true;
 				playerAnimal.GetComponent<Animation>().enabled = true;
@@ -228,13 +228,13 @@ public class Detection2 : MonoBehaviour
 				GameObject.FindWithTag("MainCamera").SendMessageUpwards("SetTar2"); 
 				 pizzaboy =true;
 				
-				p3 = true;
+				parking2Reached = true;
 				 
 				
 			}
 			
 			
-			 if (col.collider.name == "Parking4" && !p4)
+			 if (col.collider.name == "Parking4" && !parking4Reached)
 			{
 				
 				parking44.SetActive(true);
@@ -255,7 +255,7 @@ public class Detection2 : MonoBehaviour
 				
 			
 				
-				p4 = true;
+				parking4Reached = true;
 			}
 			
 			
